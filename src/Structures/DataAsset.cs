@@ -64,7 +64,7 @@ namespace GraphOfSystemDependencies.Structures
                 {
                     // Data is replaced only when the import succeeds, so a failed attempt keeps
                     // the previous list.
-                    Data = ImportCsv.TryByTemplate<T>(filePath: filePath!, mapForImportFromCsv: MapForImportFromCsv!);
+                    Data = ImportCsv.TryByTemplate<T>(pathToFile: filePath!, map: MapForImportFromCsv!);
                     isImported = true;
                 }
                 //Если не получилось загрузить, то сообщим пользователю
@@ -104,7 +104,7 @@ namespace GraphOfSystemDependencies.Structures
             {
                 // With a map set, a load error becomes an information message and false; with no
                 // map it is rethrown to the caller.
-                Data = ImportCsv.TryByTemplate<T>(filePath: filePaths[0], mapForImportFromCsv: MapForImportFromCsv!);
+                Data = ImportCsv.TryByTemplate<T>(pathToFile: filePaths[0], map: MapForImportFromCsv!);
                 isImported = true;
             }
             //Если не получилось загрузить, то сообщаем пользователю

@@ -1,0 +1,40 @@
+using GraphOfSystemDependencies.Entities;
+using GraphOfSystemDependencies.Enums;
+using GraphOfSystemDependencies.Structures;
+using System.IO;
+using Xunit;
+
+namespace GraphOfSystemDependencies.Tests
+{
+    public class ImportTests
+    {
+        private const string Header = "ConsumerRisId;ConsumerName;ConsumerCriticalityLevel;ProviderRisId;ProviderName;ProviderCriticalityLevel;UsedTechnology\n";
+
+        private static string WriteCsv(string text)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        [Fact]
+        public void ImportedFileGivesIdsNamesLevelsAndTechnologies()
+        {
+            string path = WriteCsv(Header +
+                ";12_3 Бухгалтерия;Mission Critical;40;Шина данных;Business Critical;REST\n" +
+                "7;Склад;Other;40;Шина данных;не указан;SOAP, MQ\n");
+            var asset = new DataAssetForGraph();
+
+            asset.Data = ImportCsv.TryByTemplate<ItSystemDependence>(path, asset.MapForImportFromCsv);
+            asset.FixData();
+
+            Assert.Equal(2, asset.Data.Count);
+            var first = asset.Data[0];
+            Assert.Equal((12, "Бухгалтерия", ECriticalityLevel.MissionCritical), (first.ConsumerRisId, first.ConsumerName, first.ConsumerCriticalityLevel));
+            Assert.Equal((40, "Шина данных", ECriticalityLevel.BusinessCritical, "REST"), (first.ProviderRisId, first.ProviderName, first.ProviderCriticalityLevel, first.UsedTechnology));
+            var second = asset.Data[1];
+            Assert.Equal((7, "Склад", ECriticalityLevel.Other), (second.ConsumerRisId, second.ConsumerName, second.ConsumerCriticalityLevel));
+            Assert.Equal((ECriticalityLevel.Unknown, "SOAP, MQ"), (second.ProviderCriticalityLevel, second.UsedTechnology));
+        }
+    }
+}
