@@ -1,6 +1,8 @@
+using CsvHelper;
 using GraphOfSystemDependencies.Entities;
 using GraphOfSystemDependencies.Enums;
 using GraphOfSystemDependencies.Structures;
+using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -35,6 +37,45 @@ namespace GraphOfSystemDependencies.Tests
             var second = asset.Data[1];
             Assert.Equal((7, "Склад", ECriticalityLevel.Other), (second.ConsumerRisId, second.ConsumerName, second.ConsumerCriticalityLevel));
             Assert.Equal((ECriticalityLevel.Unknown, "SOAP, MQ"), (second.ProviderCriticalityLevel, second.UsedTechnology));
+        }
+
+        [Fact]
+        public void FileOfAnotherStructureThrows()
+        {
+            string path = WriteCsv("Name;Value\nКасса;1\n");
+
+            Assert.ThrowsAny<CsvHelperException>(() => ImportCsv.TryByTemplate<ItSystemDependence>(path, new DataAssetForGraph().MapForImportFromCsv));
+        }
+
+        [Fact]
+        public void MultipleFilesSkipTheOnesThatFailToRead()
+        {
+            string good = WriteCsv(Header + "5;Касса;Other;40;Шина данных;Other;REST\n");
+            string wrong = WriteCsv("Name;Value\nКасса;1\n");
+
+            var rows = ImportCsv.TryMultipleByTemplate<ItSystemDependence>(new[] { wrong, good, good + ".missing" }, new DataAssetForGraph().MapForImportFromCsv);
+
+            Assert.Equal(5, Assert.Single(rows).ConsumerRisId);
+        }
+
+        [Fact]
+        public void FixDataCutsThePrefixAndTakesTheIdOnlyWhenTheRowHasNone()
+        {
+            var asset = new DataAssetForGraph
+            {
+                Data = new List<ItSystemDependence>
+                {
+                    new ItSystemDependence { ConsumerRisId = 5, ConsumerName = "77_1 Касса" },
+                    new ItSystemDependence { ConsumerRisId = 0, ConsumerName = "31 Касса" },
+                    new ItSystemDependence { ConsumerRisId = 0, ConsumerName = "Касса 8_2" }
+                }
+            };
+
+            asset.FixData();
+
+            Assert.Equal((5, "Касса"), (asset.Data[0].ConsumerRisId, asset.Data[0].ConsumerName));
+            Assert.Equal((31, "Касса"), (asset.Data[1].ConsumerRisId, asset.Data[1].ConsumerName));
+            Assert.Equal((0, "Касса 8_2"), (asset.Data[2].ConsumerRisId, asset.Data[2].ConsumerName));
         }
     }
 }
