@@ -33,9 +33,9 @@ namespace GraphOfSystemDependencies
             List<int> listOfNumbers = new List<int>();
             foreach (string strWithNumber in listOfStrWithNumbers)
             {
-                // Validation only checks characters, so "1,,2" or a trailing comma yields an empty
-                // item and int.Parse throws here; a value above int.MaxValue throws too.
-                listOfNumbers.Add(int.Parse(strWithNumber));
+                // An empty item ("1,,2", a trailing comma) or a value above int.MaxValue gives null.
+                if (!int.TryParse(strWithNumber, out int number)) return null;
+                listOfNumbers.Add(number);
             }
             return listOfNumbers;
         }

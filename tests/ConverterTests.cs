@@ -12,10 +12,12 @@ namespace GraphOfSystemDependencies.Tests
         }
 
         [Fact]
-        public void OtherCharactersAndAnEmptyStringGiveNull()
+        public void OtherCharactersEmptyItemsAndTooLargeNumbersGiveNull()
         {
             Assert.Null(Converter.StringToListOfInt("1;2"));
             Assert.Null(Converter.StringToListOfInt(""));
+            Assert.Null(Converter.StringToListOfInt("1,,2"));
+            Assert.Null(Converter.StringToListOfInt("2147483648"));
         }
     }
 }
