@@ -52,20 +52,20 @@ namespace GraphOfSystemDependencies.ImportExport
                     var targetIdConsumerDependencies = targetIdDependencies.ToList();
                     foreach (var item in targetIdConsumerDependencies)
                     {
-                        // Repeated consumers are merged by adding each technology to the first
-                        // record found. This changes the UsedTechnology of the objects in the
-                        // input list.
+                        // Repeated consumers are merged by adding each technology to a copy of the
+                        // first record found, so the objects in the input list stay unchanged.
                         var isTargetConsumerFinded = targetConsumers.Where(i => i.ConsumerRisId == item.ConsumerRisId)
                             .FirstOrDefault();
                         if (isTargetConsumerFinded != null)
                         {
-                            // When the first record has an empty technology, later technologies
-                            // for that pair are not added.
-                            if (string.IsNullOrEmpty(isTargetConsumerFinded.UsedTechnology)) continue;
-                            isTargetConsumerFinded.UsedTechnology += ", " + item.UsedTechnology;
+                            // When the first record has an empty technology, the next one takes its
+                            // place.
+                            if (string.IsNullOrEmpty(isTargetConsumerFinded.UsedTechnology)) isTargetConsumerFinded.UsedTechnology = item.UsedTechnology;
+                            else isTargetConsumerFinded.UsedTechnology += ", " + item.UsedTechnology;
                         }
                         else
-                            targetConsumers.Add(item);
+                            targetConsumers.Add(new ItSystemDependence { ConsumerRisId = item.ConsumerRisId, ConsumerName = item.ConsumerName,
+                                ConsumerCriticalityLevel = item.ConsumerCriticalityLevel, UsedTechnology = item.UsedTechnology });
                     }
 
                     for (int i = 0; i < targetConsumers.Count; i++)
@@ -106,11 +106,12 @@ namespace GraphOfSystemDependencies.ImportExport
                             .FirstOrDefault();
                         if (isTargetProviderFinded != null)
                         {
-                            if (string.IsNullOrEmpty(isTargetProviderFinded.UsedTechnology)) continue;
-                            isTargetProviderFinded.UsedTechnology += ", " + item.UsedTechnology;
+                            if (string.IsNullOrEmpty(isTargetProviderFinded.UsedTechnology)) isTargetProviderFinded.UsedTechnology = item.UsedTechnology;
+                            else isTargetProviderFinded.UsedTechnology += ", " + item.UsedTechnology;
                         }
                         else
-                            targetProviders.Add(item);
+                            targetProviders.Add(new ItSystemDependence { ProviderRisId = item.ProviderRisId, ProviderName = item.ProviderName,
+                                ProviderCriticalityLevel = item.ProviderCriticalityLevel, UsedTechnology = item.UsedTechnology });
                     }
 
                     for (int i = 0; i < targetProviders.Count; i++)
