@@ -23,9 +23,9 @@ namespace GraphOfSystemDependencies
         /// <returns>Возвращает путь к выбранному файлу или null в случае неудачи</returns>
         public static string? OpenDialogForSelectFile(string initialPath, string filter = "Csv files(*.csv)|*.csv")
         {
-            // A path that is not a well-formed URI, or an empty one, falls back to the working
+            // A directory that does not exist, or an empty path, falls back to the working
             // directory.
-            if (Uri.IsWellFormedUriString(initialPath, UriKind.RelativeOrAbsolute) == false || string.IsNullOrEmpty(initialPath))
+            if (Directory.Exists(initialPath) == false || string.IsNullOrEmpty(initialPath))
             {
                 initialPath = Directory.GetCurrentDirectory();
             }

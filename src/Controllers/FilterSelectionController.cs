@@ -129,7 +129,13 @@ namespace GraphOfSystemDependencies.Controllers
                 return (true, _SelectedFilters);
             }
             else
+            {
+                // Moves that were not applied are discarded, so the next showing starts from the
+                // applied filters.
+                SelectedListViewItems = CreateListOfListViewItemForFilters(_SelectedFilters, ListViewItemForFilters.ItemStatus.Selected, SelectedFilterItem_DoubleClick);
+                UnselectedListViewItems = CreateListOfListViewItemForFilters(_AllFilters.Except(_SelectedFilters).ToList(), ListViewItemForFilters.ItemStatus.Unselected, UnselectedFilterItem_DoubleClick);
                 return (false, this._SelectedFilters);
+            }
         }
 
         /// <summary>

@@ -44,13 +44,14 @@ namespace GraphOfSystemDependencies.Service
                 {
                     //Перебор и проверка
                     var itemCollection = itemsControl.Items;
-                    // The items of an ItemsControl are also yielded as T. This covers items that
-                    // are not yet visual children. The same element can therefore come out twice,
-                    // once as an item and once as a visual child.
+                    // The items of an ItemsControl that are T are also yielded. This covers items
+                    // that are not yet visual children; data items and strings are skipped. The
+                    // same element can therefore come out twice, once as an item and once as a
+                    // visual child.
                     foreach (var item in itemCollection)
                     {
-                        //Каждый дочерний - это целевого формата все дочерние объекты
-                        yield return (T)item;
+                        //Каждый дочерний целевого формата возвращаем
+                        if (item is T itemOfTargetFormat) yield return itemOfTargetFormat;
                     }
                 }
 
