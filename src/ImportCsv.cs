@@ -23,9 +23,9 @@ namespace GraphOfSystemDependencies
         /// <returns>Возвращает путь к выбранному файлу или null в случае неудачи</returns>
         public static string? OpenDialogForSelectFile(string initialPath, string filter = "Csv files(*.csv)|*.csv")
         {
-            // A directory that does not exist, or an empty path, falls back to the working
+            // A directory that does not exist, or a null or empty path, falls back to the working
             // directory.
-            if (Directory.Exists(initialPath) == false || string.IsNullOrEmpty(initialPath))
+            if (Directory.Exists(initialPath) == false)
             {
                 initialPath = Directory.GetCurrentDirectory();
             }
