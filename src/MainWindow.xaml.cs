@@ -387,15 +387,15 @@ namespace GraphOfSystemDependencies
         {
             // The flag is true only when there is no consumer filter; a provider filter alone
             // leaves it true.
-            bool doThisAssetHaveSomethingInFilters = true;
+            bool isProviderModel = true;
             if (Filter.ConsumerRisIdFilters.Count > 0)
             {
-                doThisAssetHaveSomethingInFilters = false;
+                isProviderModel = false;
             }
 
             List<ItSystemDependence> dataForExport = AssetForGraphWithFilters.Data;
             // What is exported is the filtered list, not whatever graph was last drawn.
-            Txt.Write(in dataForExport, doThisAssetHaveSomethingInFilters);
+            Txt.Write(in dataForExport, isProviderModel);
         }
     }
 }

@@ -125,7 +125,7 @@ namespace GraphOfSystemDependencies.Controllers
             {
                 // The result is rebuilt from the selected items' text, not taken from the view
                 // objects.
-                this._SelectedFilters = ConvertListOfListViewItemToFiltersToFilters(SelectedListViewItems);
+                this._SelectedFilters = ConvertListOfListViewItemForFiltersToFilters(SelectedListViewItems);
                 return (true, _SelectedFilters);
             }
             else
@@ -143,7 +143,7 @@ namespace GraphOfSystemDependencies.Controllers
         /// </summary>
         /// <param name="listViewItems">Список представлений фильтров для конвертации</param>
         /// <returns>Список фильтров</returns>
-        private List<T> ConvertListOfListViewItemToFiltersToFilters(List<ListViewItemForFilters> listViewItems)
+        private List<T> ConvertListOfListViewItemForFiltersToFilters(List<ListViewItemForFilters> listViewItems)
         {
             List<T> result = new List<T>();
 

@@ -54,14 +54,14 @@ namespace GraphOfSystemDependencies.ImportExport
                     {
                         // Repeated consumers are merged by adding each technology to a copy of the
                         // first record found, so the objects in the input list stay unchanged.
-                        var isTargetConsumerFinded = targetConsumers.Where(i => i.ConsumerRisId == item.ConsumerRisId)
+                        var foundTargetConsumer = targetConsumers.Where(i => i.ConsumerRisId == item.ConsumerRisId)
                             .FirstOrDefault();
-                        if (isTargetConsumerFinded != null)
+                        if (foundTargetConsumer != null)
                         {
                             // When the first record has an empty technology, the next one takes its
                             // place.
-                            if (string.IsNullOrEmpty(isTargetConsumerFinded.UsedTechnology)) isTargetConsumerFinded.UsedTechnology = item.UsedTechnology;
-                            else isTargetConsumerFinded.UsedTechnology += ", " + item.UsedTechnology;
+                            if (string.IsNullOrEmpty(foundTargetConsumer.UsedTechnology)) foundTargetConsumer.UsedTechnology = item.UsedTechnology;
+                            else foundTargetConsumer.UsedTechnology += ", " + item.UsedTechnology;
                         }
                         else
                             targetConsumers.Add(new ItSystemDependence { ConsumerRisId = item.ConsumerRisId, ConsumerName = item.ConsumerName,
@@ -102,12 +102,12 @@ namespace GraphOfSystemDependencies.ImportExport
                     {
                         // Works the same way as the provider mode, with consumer and provider
                         // swapped.
-                        var isTargetProviderFinded = targetProviders.Where(i => i.ProviderRisId == item.ProviderRisId)
+                        var foundTargetProvider = targetProviders.Where(i => i.ProviderRisId == item.ProviderRisId)
                             .FirstOrDefault();
-                        if (isTargetProviderFinded != null)
+                        if (foundTargetProvider != null)
                         {
-                            if (string.IsNullOrEmpty(isTargetProviderFinded.UsedTechnology)) isTargetProviderFinded.UsedTechnology = item.UsedTechnology;
-                            else isTargetProviderFinded.UsedTechnology += ", " + item.UsedTechnology;
+                            if (string.IsNullOrEmpty(foundTargetProvider.UsedTechnology)) foundTargetProvider.UsedTechnology = item.UsedTechnology;
+                            else foundTargetProvider.UsedTechnology += ", " + item.UsedTechnology;
                         }
                         else
                             targetProviders.Add(new ItSystemDependence { ProviderRisId = item.ProviderRisId, ProviderName = item.ProviderName,

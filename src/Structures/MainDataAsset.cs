@@ -51,10 +51,10 @@ namespace GraphOfSystemDependencies.Structures
         public List<int> GetAllRisIds()
         {
             //Получаем все id и переводим в лист
-            List<int> riseIds = ListOfDependencies!.Select(i => i.ConsumerRisId).Distinct().ToList();
+            List<int> risIds = ListOfDependencies!.Select(i => i.ConsumerRisId).Distinct().ToList();
             // Uses only consumer ids, without duplicates. ListOfDependencies must be set before
             // this call.
-            return riseIds;
+            return risIds;
         }
 
 
