@@ -79,14 +79,9 @@ namespace GraphOfSystemDependencies
                             // The map must match T, otherwise GetRecords fails on the first
                             // record.
                             csv.Context.RegisterClassMap(map);
-                            // ToList reads the whole file before the streams are closed, so no
+                            // AddRange reads the whole file before the streams are closed, so no
                             // lazy enumeration outlives them.
-                            List<T> loadedRecordsFromCsv = csv.GetRecords<T>().ToList();
-
-                            foreach (T csvRecord in loadedRecordsFromCsv)
-                            {
-                                resultOfReadingInCsv.Add(csvRecord);
-                            }
+                            resultOfReadingInCsv.AddRange(csv.GetRecords<T>());
                         }
                     }
                 }

@@ -112,12 +112,7 @@ namespace GraphOfSystemDependencies
             // linked to the chosen providers appear.
             var ConsumerFilterController = new FilterSelectionController<int>(Filter.ConsumerRisIdFilters, AssetForGraph.GetAllConsumersRisIds(Filter.ProvidersRisIdFilters));
 
-            List<int>? newFilters = new List<int>();
-            bool userChooseSomethingTrue = false;
-
-            var (doUserChoose, newGeneratedFilters) = ConsumerFilterController.ShowFiltersSelectionDialog();
-            userChooseSomethingTrue = doUserChoose;
-            newFilters = newGeneratedFilters;
+            var (userChooseSomethingTrue, newFilters) = ConsumerFilterController.ShowFiltersSelectionDialog();
 
             ETags[] eTagsForRollbackChanges = new ETags[] { ETags.FilterByProvider };
             // Cancelling the dialog keeps the current filters.
@@ -126,7 +121,7 @@ namespace GraphOfSystemDependencies
                 return;
             }
             // Confirming an empty selection works the same as pressing reset.
-            if (!(newFilters!.Count > 0))
+            if (!(newFilters.Count > 0))
             {
                ResetFilterByConsumer_Button_Click(sender, e);
                 return;
@@ -151,12 +146,7 @@ namespace GraphOfSystemDependencies
             // Provider choices are narrowed by the current consumer filter.
             var ProvidersFilterController = new FilterSelectionController<int>(Filter.ProvidersRisIdFilters, AssetForGraph.GetAllProvidersRisIds(Filter.ConsumerRisIdFilters));
 
-            List<int> newFilters = new List<int>();
-            bool userChooseSomethingTrue = false;
-
-            var (doUserChoose, newGeneratedFilters) = ProvidersFilterController.ShowFiltersSelectionDialog();
-            userChooseSomethingTrue = doUserChoose;
-            newFilters = newGeneratedFilters;
+            var (userChooseSomethingTrue, newFilters) = ProvidersFilterController.ShowFiltersSelectionDialog();
 
             ETags[] eTagsForRollbackChanges = new ETags[] { ETags.FilterByConsumer };
             if (!userChooseSomethingTrue)
@@ -187,8 +177,6 @@ namespace GraphOfSystemDependencies
         /// <returns>Возвращает новый список отфильтрованных данных</returns>
         private List<ItSystemDependence> FilterItSystemDependencesList(List<ItSystemDependence> list, List<int> consumersRisIds, List<int> providersRisIds)
         {
-            List<ItSystemDependence> filteredByOR = new List<ItSystemDependence>();
-
             List<ItSystemDependence> filteredBy1stFilter = new List<ItSystemDependence>();
             List<ItSystemDependence> filteredBy2ndFilter = new List<ItSystemDependence>();
 
@@ -219,9 +207,7 @@ namespace GraphOfSystemDependencies
             // Intersect compares ItSystemDependence by reference and its default equality; records
             // matching several filter ids appear only once. For example, consumers {1} and
             // providers {5} keep only links 1 to 5.
-            filteredByOR = filteredBy1stFilter.Intersect(filteredBy2ndFilter).ToList();
-
-            return filteredByOR;
+            return filteredBy1stFilter.Intersect(filteredBy2ndFilter).ToList();
         }
 
         /// <summary>

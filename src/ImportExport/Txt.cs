@@ -19,13 +19,11 @@ namespace GraphOfSystemDependencies.ImportExport
         /// </summary>
         public static bool Write(in List<ItSystemDependence> filtredData, bool isProviderModel)
         {
-            bool isWrited = false;
-
             // A null list returns false and writes no file. An empty list still writes an empty
             // file.
-            if (null == filtredData) return isWrited;
+            if (null == filtredData) return false;
 
-            List<int> targetIdList = new List<int>();
+            List<int> targetIdList;
             string data = string.Empty;
 
             // In provider mode there is one block per provider that lists its consumers. Otherwise
@@ -49,8 +47,7 @@ namespace GraphOfSystemDependencies.ImportExport
 
                     //Ищем и объединяем зарегистрированные потребители
                     var targetConsumers = new List<ItSystemDependence>();
-                    var targetIdConsumerDependencies = targetIdDependencies.ToList();
-                    foreach (var item in targetIdConsumerDependencies)
+                    foreach (var item in targetIdDependencies)
                     {
                         // Repeated consumers are merged by adding each technology to a copy of the
                         // first record found, so the objects in the input list stay unchanged.
@@ -97,8 +94,7 @@ namespace GraphOfSystemDependencies.ImportExport
 
                     //Ищем и объединяем зарегистрированные поставщики
                     var targetProviders = new List<ItSystemDependence>();
-                    var targetIdProviderDependencies = targetIdDependencies.ToList();
-                    foreach (var item in targetIdProviderDependencies)
+                    foreach (var item in targetIdDependencies)
                     {
                         // Works the same way as the provider mode, with consumer and provider
                         // swapped.
@@ -130,7 +126,7 @@ namespace GraphOfSystemDependencies.ImportExport
             {
                 // The file name comes from the time to the second. Two exports in the same second
                 // overwrite each other through FileMode.Create.
-                string filePath = string.Format($"Export {DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss")}.txt");
+                string filePath = $"Export {DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss")}.txt";
                 using (FileStream fstream = new FileStream(filePath, FileMode.Create))
                 {
                     //конвертация строки в байты и запись их в файл
@@ -150,7 +146,7 @@ namespace GraphOfSystemDependencies.ImportExport
                                 MessageBoxButton.OK,
                                 MessageBoxImage.Error);
                 // On a write error the user sees the message and the method returns false.
-                return isWrited;
+                return false;
             }
 
             return true;
